@@ -330,7 +330,6 @@ namespace FennoVia
             {
                 Description = "Kundenordner auswählen - AutoScreenshots wird automatisch ergänzt",
                 SelectedPath = System.IO.Directory.Exists(_folderBox.Text) ? _folderBox.Text : _exeFolder,
-                UseDescriptionForTitle = true
             };
             // The box changes only on OK; cancelling the picker keeps the text as it was.
             if (dialog.ShowDialog() == DialogResult.OK)
