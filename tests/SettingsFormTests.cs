@@ -14,7 +14,7 @@ namespace FennoVia.Tests
             var current = new AppSettings { FileFormat = "jpg", GreenshotNamePart = " ", IntervalMinutes = 0, IdleMinutes = 5000, PauseWhenIdle = true };
             using var form = new SettingsForm(current, "/kunden/Erika", ExeFolder);
             object format = null, namePart = null, interval = null, idle = null, pause = null, folder = null;
-            Dialog.Run(form, f =>
+            var result = Dialog.Run(form, f =>
             {
                 format = Dialog.Field<ComboBox>(f, "_format").SelectedItem;
                 namePart = Dialog.Field<TextBox>(f, "_namePart").Text;
@@ -24,6 +24,7 @@ namespace FennoVia.Tests
                 folder = Dialog.Field<TextBox>(f, "_folderBox").Text;
                 f.Close();
             });
+            Assert.Equal(DialogResult.Cancel, result);
             Assert.Equal(new object[] { "JPG", "Greenshot", 1m, 1440m, true, "/kunden/Erika" }, new[] { format, namePart, interval, idle, pause, folder });
         }
 
