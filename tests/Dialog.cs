@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -21,7 +23,7 @@ namespace FennoVia.Tests
 
         public static T Field<T>(Form form, string name)
         {
-            return (T)form.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
+            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
         }
 
         public static void Press(Form form, string text)
@@ -29,7 +31,7 @@ namespace FennoVia.Tests
             All(form).OfType<Button>().Single(b => b.Text == text).PerformClick();
         }
 
-        private static System.Collections.Generic.IEnumerable<Control> All(Control parent)
+        private static IEnumerable<Control> All(Control parent)
         {
             return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
         }
